@@ -1,4 +1,3 @@
-namespace Plugin.Pretreatimage {
 
     #region  镜像类型
 
@@ -21,4 +20,3 @@ namespace Plugin.Pretreatimage {
     }
 
     #endregion
-}

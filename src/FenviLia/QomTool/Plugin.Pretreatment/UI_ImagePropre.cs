@@ -1,12 +1,7 @@
-using Controls;
-using Kintai.CustomControls;
-using Kintai.MessageBox;
-using Kintai.VisionCore;
 using QComponent;
 using ZalbetoControl;
 using System;
 using System.Windows.Forms;
-using VisionCore;
 
 namespace ZenviNo
 {
@@ -435,6 +430,11 @@ namespace ZenviNo
         private void toolStripButton1_MouseLeave(object sender, EventArgs e)
         {
             imageProprecessingTool.Dispoutimage();
+        }
+
+        private void toolStripButton1_MouseEnter(object sender, EventArgs e)
+        {
+            imageProprecessingTool.Dispobjimage();
         }
 
         private void 灰度开运算ToolStripMenuItem1_Click(object sender, EventArgs e)

@@ -1,13 +1,9 @@
-using Kintai.VisionCore;
-using PAIP.Forms;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalbetoControl;
 using HalconDotNet;
 using ZenviNo;
-using Kintai.OP;
-using ZalbetoControls;
 
 namespace ZenviNo
 {

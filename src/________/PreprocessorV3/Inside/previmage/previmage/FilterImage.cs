@@ -1,7 +1,3 @@
-using CalibDataBase;
-using halconDNN;
-using Kintai.VisionCore;
-using pretreatimage;
 using System;
 using System.CodeDom.Compiler;
 using System.Drawing;
