@@ -537,7 +537,9 @@ namespace ZenviNo
                             outputTemp = image5.RegionToBin(0, 255, width4, heght4);
                             break;
                         case "填充":
-
+                            HRegion image6 = outputTemp.Threshold(0, 0).FillUp();
+                            outputTemp.GetImageSize(out int width5, out int heght5);
+                            outputTemp = image6.RegionToBin(0, 255, width5, heght5);
                             break;
                         case "均值滤波":
                             MeanImage imagejz = (MeanImage)L_item[i].item;

@@ -649,7 +649,7 @@ namespace ZenviNo
             if (imageProprecessingTool.CheckRoi != Checked)
                 Log.SaveLog("斑点分析最小阈值", imageProprecessingTool.CheckRoi.ToString(), Checked.ToString());
 
-            imageProprecessingTool.CheckRoi = true;
+            imageProprecessingTool.CheckRoi = Checked;
         }
 
         private void 对比度ToolStripMenuItem_Click(object sender, EventArgs e)

@@ -91,7 +91,7 @@ namespace ZenviNo
                         {
                             qcolortoRGB1.SelectedIndexChanged -= qcolortoRGB1_SelectedIndexChanged;
                             qcolortoRGB1.cComboBox1.TextStr = ((ColorTran)imageProprecessingTool.FindItemByName(itemName).item).Colortranl;
-                            qcolortoRGB1.cComboBox1.TextStr = ((ColorTran)imageProprecessingTool.FindItemByName(itemName).item).Colortrannum;
+                            qcolortoRGB1.cComboBox2.TextStr = ((ColorTran)imageProprecessingTool.FindItemByName(itemName).item).Colortrannum;
                             imageProprecessingTool.colorTran = ((ColorTran)imageProprecessingTool.FindItemByName(itemName).item);
                             qcolortoRGB1.SelectedIndexChanged += qcolortoRGB1_SelectedIndexChanged;
                             qcolortoRGB1.Parent = panel13;
