@@ -64,7 +64,8 @@ namespace QComponent
     }
 
     /// <summary>
-    /// 彩色转灰参数：转换方式改变触发 SelectedIndexChanged，通道改变触发 NSelectedIndexChanged
+    /// 彩色转灰参数：转换方式改变触发 SelectedIndexChanged，通道改变触发 NSelectedIndexChanged；
+    /// 通道即转换方式名中的各字母（通用转换比例无通道）
     /// </summary>
     public class QColortoRGB : QParamPanel
     {
@@ -80,7 +81,7 @@ namespace QComponent
             cComboBox1.SelectedIndexChanged += () =>
             {
                 cComboBox2.Items.Clear();
-                string channels = new[] { "", "RGB", "HSV", "hsi", "yuv" }[cComboBox1.SelectedIndex];
+                string channels = cComboBox1.SelectedIndex > 0 ? cComboBox1.TextStr : "";
                 foreach (char channel in channels)
                     cComboBox2.Items.Add(channel.ToString());
                 OnSelectedIndexChanged();
