@@ -171,6 +171,10 @@ public class ImagePropreTests : IDisposable
         Run();
         Assert.Equal(new[] { 401, 401 }, Size(Output));
 
+        ui.radioButton4.Checked = true;
+        Run();
+        Assert.Equal(new[] { 801, 601 }, Size(Output));
+
         ui.cCheckBox1.Checked = false;
         Run();
         Assert.Equal(new[] { 801, 601 }, Size(Output));

@@ -419,6 +419,7 @@ namespace ZenviNo
             this.radioButton1.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             this.radioButton2.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
             this.radioButton3.CheckedChanged += new System.EventHandler(this.radioButton3_CheckedChanged);
+            this.radioButton4.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             this.cCheckBox1.CheckChanged += this.cCheckBox1_CheckChanged;
             this.linkControls1.LinkChanged += new System.EventHandler(this.linkControls1_LinkChanged);
             this.button4.Click += new System.EventHandler(this.button4_Click);
