@@ -171,11 +171,12 @@ public class ImagePropreTests : IDisposable
         Run();
         Assert.Equal(new[] { 401, 401 }, Size(Output));
 
-        ui.radioButton4.Checked = true;
+        ui.cCheckBox1.Checked = false;
         Run();
         Assert.Equal(new[] { 801, 601 }, Size(Output));
 
-        ui.cCheckBox1.Checked = false;
+        ui.cCheckBox1.Checked = true;
+        ui.radioButton4.Checked = true;
         Run();
         Assert.Equal(new[] { 801, 601 }, Size(Output));
     }
