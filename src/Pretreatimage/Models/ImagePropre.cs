@@ -146,6 +146,7 @@ namespace ZenviNo
             }
             catch
             {
+                inputImage = null;
                 UI_Out.M_instance.Output("获取对象失败", System.Drawing.Color.Red);
             }
 
@@ -721,8 +722,11 @@ namespace ZenviNo
                                 Deeptogray depthtogray = (Deeptogray)L_item[i].item;
                                 if (hObjectiamge == null)
                                     hObjectiamge = new HObject();
+                                hObjectiamge.Dispose();
                                 scale_image_range(outputTemp,out hObjectiamge,depthtogray.lowdate,depthtogray.hightdate);
-                                HOperatorSet.ConvertImageType(hObjectiamge, out hObjectiamge, "byte");
+                                HOperatorSet.ConvertImageType(hObjectiamge, out HObject ExpTmpOutVar_0, "byte");
+                                hObjectiamge.Dispose();
+                                hObjectiamge = ExpTmpOutVar_0;
                                 outputTemp=new HImage(hObjectiamge);
                             }
                             break;

@@ -69,6 +69,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "填充";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "填充1";
+                vision();
             }
             catch (Exception ex)
             {
@@ -605,6 +606,7 @@ namespace ZenviNo
                 this.qscaleImage1.Visible = false;
                 this.qemphasize1.Visible = false;
                 this.qvarthreshold1.Visible = false;
+                vision();
             }
             catch (Exception ex)
             {
