@@ -594,18 +594,6 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "均值二值化";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "均值二值化";
-                this.panel12.Visible = false;
-                this.qmeanImage1.Visible = false;
-                this.qcolortoRGB1.Visible = false;
-                this.qmedianrect1.Visible = false;
-                this.qgraydilation1.Visible = false;
-                this.qgrayerosion1.Visible = false;
-                this.qgrayOpenIm1.Visible = false;
-                this.qgrayCloseIm1.Visible = false;
-                this.qgaussImage1.Visible = false;
-                this.qscaleImage1.Visible = false;
-                this.qemphasize1.Visible = false;
-                this.qvarthreshold1.Visible = false;
                 vision();
             }
             catch (Exception ex)
