@@ -60,7 +60,7 @@ namespace ZenviNo
         internal string Colortrannum = string.Empty;
 
         [NonSerialized]
-        HObject hObjectiamge = new HObject();
+        HObject hObjectImage = new HObject();
         internal string Linkstring = null;
 
         internal bool CheckRoi = false;
@@ -114,8 +114,6 @@ namespace ZenviNo
 
         [NonSerialized]
         private Cthread unitCell;
-        [NonSerialized]
-        private object sender = new object();
         public void GetImage()
         {
             try
@@ -128,8 +126,7 @@ namespace ZenviNo
                 if (Linkstring != null)
                 {
                     DataType type = UI_ImagePropre.Instance.linkControls1.DataType;
-                    sender = unitCell.GeOutPutParamByName(this.Linkstring, type);
-                    inputImage = (HImage)this.sender;
+                    inputImage = (HImage)unitCell.GeOutPutParamByName(this.Linkstring, type);
                     
                 }
                 if (inputImage != null)
@@ -151,9 +148,6 @@ namespace ZenviNo
             }
 
         }
-
-        [NonSerialized]
-        private object sender1 = new object();
 
         /// <summary>
         /// 保存点击ROI区域
@@ -720,14 +714,14 @@ namespace ZenviNo
                             {
 
                                 Deeptogray depthtogray = (Deeptogray)L_item[i].item;
-                                if (hObjectiamge == null)
-                                    hObjectiamge = new HObject();
-                                hObjectiamge.Dispose();
-                                scale_image_range(outputTemp,out hObjectiamge,depthtogray.lowdate,depthtogray.hightdate);
-                                HOperatorSet.ConvertImageType(hObjectiamge, out HObject ExpTmpOutVar_0, "byte");
-                                hObjectiamge.Dispose();
-                                hObjectiamge = ExpTmpOutVar_0;
-                                outputTemp=new HImage(hObjectiamge);
+                                if (hObjectImage == null)
+                                    hObjectImage = new HObject();
+                                hObjectImage.Dispose();
+                                scale_image_range(outputTemp,out hObjectImage,depthtogray.lowdate,depthtogray.hightdate);
+                                HOperatorSet.ConvertImageType(hObjectImage, out HObject ExpTmpOutVar_0, "byte");
+                                hObjectImage.Dispose();
+                                hObjectImage = ExpTmpOutVar_0;
+                                outputTemp=new HImage(hObjectImage);
                             }
                             break;
                         case "深度转彩色":
@@ -972,7 +966,7 @@ namespace ZenviNo
             h_imageR = new HImage();
             h_imageG = new HImage();
             h_imageB = new HImage();
-            hObjectiamge = new HObject();
+            hObjectImage = new HObject();
             inputImage=new HImage();
             outputTemp=new HImage();
             outputHImageEX=new HImageEX();
