@@ -520,65 +520,65 @@ namespace ZenviNo
                     switch (L_item[i].type)
                     {
                         case "二值化":
-                            Binary imagefb = (Binary)L_item[i].item;
-                            HRegion image4 = outputTemp.Threshold(imagefb.lowThreshold, imagefb.highThreshold);
-                            outputTemp.GetImageSize(out int width3, out int heght3);
-                            outputTemp = image4.RegionToBin(0, 255, width3, heght3);
+                            Binary binaryItem = (Binary)L_item[i].item;
+                            HRegion binaryRegion = outputTemp.Threshold(binaryItem.lowThreshold, binaryItem.highThreshold);
+                            outputTemp.GetImageSize(out int binaryWidth, out int binaryHeight);
+                            outputTemp = binaryRegion.RegionToBin(0, 255, binaryWidth, binaryHeight);
                             break;
                         case "均值二值化":
-                            Varthreshold imagejzdzh = (Varthreshold)L_item[i].item;
-                            HRegion image5 = outputTemp.VarThreshold(imagejzdzh.maskWidth, imagejzdzh.maskHeight, 0.2, imagejzdzh.absThreshold, imagejzdzh.lightDark);
-                            outputTemp.GetImageSize(out int width4, out int heght4);
-                            outputTemp = image5.RegionToBin(0, 255, width4, heght4);
+                            Varthreshold varThresholdItem = (Varthreshold)L_item[i].item;
+                            HRegion varRegion = outputTemp.VarThreshold(varThresholdItem.maskWidth, varThresholdItem.maskHeight, 0.2, varThresholdItem.absThreshold, varThresholdItem.lightDark);
+                            outputTemp.GetImageSize(out int varWidth, out int varHeight);
+                            outputTemp = varRegion.RegionToBin(0, 255, varWidth, varHeight);
                             break;
                         case "填充":
-                            HRegion image6 = outputTemp.Threshold(0, 0).FillUp();
-                            outputTemp.GetImageSize(out int width5, out int heght5);
-                            outputTemp = image6.RegionToBin(0, 255, width5, heght5);
+                            HRegion filledRegion = outputTemp.Threshold(0, 0).FillUp();
+                            outputTemp.GetImageSize(out int fillWidth, out int fillHeight);
+                            outputTemp = filledRegion.RegionToBin(0, 255, fillWidth, fillHeight);
                             break;
                         case "均值滤波":
-                            MeanImage imagejz = (MeanImage)L_item[i].item;
-                            outputTemp = outputTemp.MeanImage(imagejz.Width, imagejz.Heght);
+                            MeanImage meanItem = (MeanImage)L_item[i].item;
+                            outputTemp = outputTemp.MeanImage(meanItem.Width, meanItem.Heght);
                             break;
                         case "中值滤波":
-                            Medianrect imagezz = (Medianrect)L_item[i].item;
-                            outputTemp = outputTemp.MedianRect(imagezz.Width, imagezz.Heght);
+                            Medianrect medianItem = (Medianrect)L_item[i].item;
+                            outputTemp = outputTemp.MedianRect(medianItem.Width, medianItem.Heght);
                             break;
                         case "高斯滤波":
-                            GaussImage imagegs = (GaussImage)L_item[i].item;
-                            outputTemp = outputTemp.GaussFilter(imagegs.Gausize);
+                            GaussImage gaussItem = (GaussImage)L_item[i].item;
+                            outputTemp = outputTemp.GaussFilter(gaussItem.Gausize);
                             break;
                         case "灰度膨胀":
-                            Graydilation imagehdpz = (Graydilation)L_item[i].item;
-                            outputTemp = outputTemp.GrayDilationRect(imagehdpz.Heght, imagehdpz.Width);
+                            Graydilation dilationItem = (Graydilation)L_item[i].item;
+                            outputTemp = outputTemp.GrayDilationRect(dilationItem.Heght, dilationItem.Width);
                             break;
                         case "灰度腐蚀":
-                            GrayErosion imagehdfs = (GrayErosion)L_item[i].item;
-                            outputTemp = outputTemp.GrayErosionRect(imagehdfs.Heght, imagehdfs.Width);
+                            GrayErosion erosionItem = (GrayErosion)L_item[i].item;
+                            outputTemp = outputTemp.GrayErosionRect(erosionItem.Heght, erosionItem.Width);
                             break;
                         case "灰度开运算":
-                            GrayOpenIm imagehdky = (GrayOpenIm)L_item[i].item;
-                            outputTemp = outputTemp.GrayOpeningRect(imagehdky.Heght, imagehdky.Width);
+                            GrayOpenIm openingItem = (GrayOpenIm)L_item[i].item;
+                            outputTemp = outputTemp.GrayOpeningRect(openingItem.Heght, openingItem.Width);
                             break;
                         case "灰度闭运算":
-                            GrayCloseIm imagehdbs = (GrayCloseIm)L_item[i].item;
-                            outputTemp = outputTemp.GrayClosingRect(imagehdbs.Heght, imagehdbs.Width);
+                            GrayCloseIm closingItem = (GrayCloseIm)L_item[i].item;
+                            outputTemp = outputTemp.GrayClosingRect(closingItem.Heght, closingItem.Width);
                             break;
                         case "亮度调整":
-                            ScaleImage imagemt = (ScaleImage)L_item[i].item;
-                            outputTemp = outputTemp.ScaleImage(imagemt.Mult, imagemt.Add);
+                            ScaleImage scaleItem = (ScaleImage)L_item[i].item;
+                            outputTemp = outputTemp.ScaleImage(scaleItem.Mult, scaleItem.Add);
                             break;
                         case "锐化":
-                            Emphasize imagedd = (Emphasize)L_item[i].item;
-                            outputTemp = outputTemp.Emphasize(imagedd.Width, imagedd.Heght, imagedd.factor);
+                            Emphasize emphasizeItem = (Emphasize)L_item[i].item;
+                            outputTemp = outputTemp.Emphasize(emphasizeItem.Width, emphasizeItem.Heght, emphasizeItem.factor);
                             break;
                         case "对比度":
-                            Illnuma imageddb = (Illnuma)L_item[i].item;
-                            outputTemp = outputTemp.Illuminate(imageddb.Width, imageddb.Heght, imageddb.factor);
+                            Illnuma illuminateItem = (Illnuma)L_item[i].item;
+                            outputTemp = outputTemp.Illuminate(illuminateItem.Width, illuminateItem.Heght, illuminateItem.factor);
                             break;
                         case "彩色转灰":
-                            ColorTran landranl = (ColorTran)L_item[i].item;
-                            switch (landranl.Colortranl)
+                            ColorTran colorItem = (ColorTran)L_item[i].item;
+                            switch (colorItem.Colortranl)
                             {
                                 case "通用转换比例":
                                     outputTemp = this.outputTemp.Rgb1ToGray();
@@ -586,17 +586,17 @@ namespace ZenviNo
                                 case "RGB":
                                     if (this.outputTemp.CountChannels() > 1)
                                     {
-                                        HImage imageRGB = this.outputTemp.Decompose3(out HImage imageRGBvh, out HImage imageRGBvvh);
-                                        switch (landranl.Colortrannum)
+                                        HImage imageR = this.outputTemp.Decompose3(out HImage imageG, out HImage imageB);
+                                        switch (colorItem.Colortrannum)
                                         {
                                             case "R":
-                                                this.outputTemp = imageRGB;
+                                                this.outputTemp = imageR;
                                                 break;
                                             case "G":
-                                                this.outputTemp = imageRGBvh;
+                                                this.outputTemp = imageG;
                                                 break;
                                             case "B":
-                                                this.outputTemp = imageRGBvvh;
+                                                this.outputTemp = imageB;
                                                 break;
                                             default:
                                                 break;
@@ -606,19 +606,19 @@ namespace ZenviNo
                                 case "HSV":
                                     if (this.outputTemp.CountChannels() > 1)
                                     {
-                                        HImage imageRGB = this.outputTemp.Decompose3(out HImage imageRGBvh, out HImage imageRGBvvh);
+                                        HImage imageR = this.outputTemp.Decompose3(out HImage imageG, out HImage imageB);
 
-                                        HImage imageHSV = imageRGB.TransFromRgb(imageRGBvh, imageRGBvvh, out HImage imageHSVvh, out HImage imageHSVvvh, "hsv");
-                                        switch (landranl.Colortrannum)
+                                        HImage imageH = imageR.TransFromRgb(imageG, imageB, out HImage imageS, out HImage imageV, "hsv");
+                                        switch (colorItem.Colortrannum)
                                         {
                                             case "H":
-                                                this.outputTemp = imageHSV;
+                                                this.outputTemp = imageH;
                                                 break;
                                             case "S":
-                                                this.outputTemp = imageHSVvh;
+                                                this.outputTemp = imageS;
                                                 break;
                                             case "V":
-                                                this.outputTemp = imageHSVvvh;
+                                                this.outputTemp = imageV;
                                                 break;
                                             default:
                                                 break;
@@ -629,18 +629,18 @@ namespace ZenviNo
                                 case "hsi":
                                     if (this.outputTemp.CountChannels() > 1)
                                     {
-                                        HImage imageRGB = this.outputTemp.Decompose3(out HImage imageRGBvh, out HImage imageRGBvvh);
-                                        HImage imagehsi = imageRGB.TransFromRgb(imageRGBvh, imageRGBvvh, out HImage imagehsivh, out HImage imagehsivvh, "hsi");
-                                        switch (landranl.Colortrannum)
+                                        HImage imageR = this.outputTemp.Decompose3(out HImage imageG, out HImage imageB);
+                                        HImage imageH = imageR.TransFromRgb(imageG, imageB, out HImage imageS, out HImage imageI, "hsi");
+                                        switch (colorItem.Colortrannum)
                                         {
                                             case "h":
-                                                this.outputTemp = imagehsi;
+                                                this.outputTemp = imageH;
                                                 break;
                                             case "s":
-                                                this.outputTemp = imagehsivh;
+                                                this.outputTemp = imageS;
                                                 break;
                                             case "i":
-                                                this.outputTemp = imagehsivvh;
+                                                this.outputTemp = imageI;
                                                 break;
                                             default:
                                                 break;
@@ -651,18 +651,18 @@ namespace ZenviNo
                                 case "yuv":
                                     if (this.outputTemp.CountChannels() > 1)
                                     {
-                                        HImage imageRGB = this.outputTemp.Decompose3(out HImage imageRGBvh, out HImage imageRGBvvh);
-                                        HImage imageyuv = imageRGB.TransFromRgb(imageRGBvh, imageRGBvvh, out HImage imageyuvvh, out HImage imageyuvvvh, "yuv");
-                                        switch (landranl.Colortrannum)
+                                        HImage imageR = this.outputTemp.Decompose3(out HImage imageG, out HImage imageB);
+                                        HImage imageY = imageR.TransFromRgb(imageG, imageB, out HImage imageU, out HImage imageV, "yuv");
+                                        switch (colorItem.Colortrannum)
                                         {
                                             case "y":
-                                                this.outputTemp = imageyuv;
+                                                this.outputTemp = imageY;
                                                 break;
                                             case "u":
-                                                this.outputTemp = imageyuvvh;
+                                                this.outputTemp = imageU;
                                                 break;
                                             case "v":
-                                                this.outputTemp = imageyuvvvh;
+                                                this.outputTemp = imageV;
                                                 break;
                                             default:
                                                 break;
@@ -677,8 +677,8 @@ namespace ZenviNo
                             outputTemp = outputTemp.InvertImage();
                             break;
                         case "镜像":
-                            Mirrorimage imagemx = (Mirrorimage)L_item[i].item;
-                            switch (imagemx.mirrortype)
+                            Mirrorimage mirrorItem = (Mirrorimage)L_item[i].item;
+                            switch (mirrorItem.mirrortype)
                             {
                                 case mirrortype.Horimirror:
                                     outputTemp = outputTemp.MirrorImage("column");
@@ -694,20 +694,20 @@ namespace ZenviNo
                             }
                             break;
                         case "旋转":
-                            Rotate imagezz1 = (Rotate)L_item[i].item;
-                            outputTemp = outputTemp.RotateImage(imagezz1.Phi, imagezz1.Interpolation);
+                            Rotate rotateItem = (Rotate)L_item[i].item;
+                            outputTemp = outputTemp.RotateImage(rotateItem.Phi, rotateItem.Interpolation);
                             break;
                         case "Sobel":
-                            Sobelt imagesobel = (Sobelt)L_item[i].item;
-                            outputTemp = outputTemp.SobelAmp(imagesobel.FilterType, imagesobel.Size);
+                            Sobelt sobelItem = (Sobelt)L_item[i].item;
+                            outputTemp = outputTemp.SobelAmp(sobelItem.FilterType, sobelItem.Size);
                             break;
                         case "Laplace":
-                            Laplace imagelabel = (Laplace)L_item[i].item;
-                            outputTemp = outputTemp.Laplace(imagelabel.FilterType, imagelabel.Size, imagelabel.Mask);
+                            Laplace laplaceItem = (Laplace)L_item[i].item;
+                            outputTemp = outputTemp.Laplace(laplaceItem.FilterType, laplaceItem.Size, laplaceItem.Mask);
                             break;
                         case "修改图像尺寸":
-                            Changeforma imagesize = (Changeforma)L_item[i].item;
-                            outputTemp = outputTemp.ZoomImageSize(imagesize.Width, imagesize.Heght, "constant");
+                            Changeforma sizeItem = (Changeforma)L_item[i].item;
+                            outputTemp = outputTemp.ZoomImageSize(sizeItem.Width, sizeItem.Heght, "constant");
                             break;
                         case "深度转灰度":
                             if (outputTemp.GetImageType() != "byte")
@@ -727,8 +727,8 @@ namespace ZenviNo
                         case "深度转彩色":
                             if (outputTemp.GetImageType() != "byte")
                             {
-                                DeeptoRGB depthtrgb = (DeeptoRGB)L_item[i].item;
-                                outputTemp = DeepValueImage(outputTemp,depthtrgb.lowdate,depthtrgb.hightdate);
+                                DeeptoRGB depthtorgb = (DeeptoRGB)L_item[i].item;
+                                outputTemp = DeepValueImage(outputTemp,depthtorgb.lowdate,depthtorgb.hightdate);
                             }
                             
                             break;
