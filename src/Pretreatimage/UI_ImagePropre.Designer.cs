@@ -388,8 +388,8 @@ namespace ZenviNo
             this.label5.TextChanged += new System.EventHandler(this.label5_TextChanged);
             this.trackBar3.Scroll += new System.EventHandler(this.trackBar3_Scroll);
             this.cComboBox1.SelectedIndexChanged += this.cComboBox1_SelectedIndexChanged;
-            this.Rotephi.ValueChanged += this.cNumericUpDown1_ValueChanged;
-            this.rotecom.SelectedIndexChanged += this.cComboBox2_SelectedIndexChanged;
+            this.Rotephi.ValueChanged += this.Rotephi_ValueChanged;
+            this.rotecom.SelectedIndexChanged += this.rotecom_SelectedIndexChanged;
             this.sobeltype.SelectedIndexChanged += this.sobeltype_SelectedIndexChanged;
             this.sobelnum.ValueChanged += this.sobelnum_ValueChanged;
             this.lapcetype.SelectedIndexChanged += this.lapcetype_SelectedIndexChanged;
@@ -397,8 +397,8 @@ namespace ZenviNo
             this.labesize.ValueChanged += this.labesize_ValueChanged;
             this.cNumwidth.ValueChanged += this.cNumwidth_ValueChanged;
             this.cNumheigh.ValueChanged += this.cNumheigh_ValueChanged;
-            this.dlowNumer.ValueChanged += this.cNumericUpDown2_ValueChanged;
-            this.dhightNumer.ValueChanged += this.cNumericUpDown1_ValueChanged_1;
+            this.dlowNumer.ValueChanged += this.dlowNumer_ValueChanged;
+            this.dhightNumer.ValueChanged += this.dhightNumer_ValueChanged;
             this.rgblowNumer.ValueChanged += this.rgblowNumer_ValueChanged;
             this.rgbhightNumer.ValueChanged += this.rgbhightNumer_ValueChanged;
             this.cNumeriWidth.ValueChanged += this.cNumeriWidth_ValueChanged;

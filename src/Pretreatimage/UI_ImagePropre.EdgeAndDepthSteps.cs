@@ -7,7 +7,7 @@ namespace ZenviNo
 {
     public partial class UI_ImagePropre : UI_Base
     {
-        private void cNumericUpDown1_ValueChanged(double value)
+        private void Rotephi_ValueChanged(double value)
         {
             if (this.imageProprecessingTool.rotate.Phi!= value)
             {
@@ -17,7 +17,7 @@ namespace ZenviNo
             this.imageProprecessingTool.ExeModule();
         }
 
-        private void cComboBox2_SelectedIndexChanged()
+        private void rotecom_SelectedIndexChanged()
         {
 
 
@@ -249,7 +249,7 @@ namespace ZenviNo
             }
         }
 
-        private void cNumericUpDown2_ValueChanged(double value)
+        private void dlowNumer_ValueChanged(double value)
         {
             if (this.imageProprecessingTool.deeptogray.lowdate != value)
             {
@@ -259,7 +259,7 @@ namespace ZenviNo
             this.imageProprecessingTool.ExeModule();
         }
 
-        private void cNumericUpDown1_ValueChanged_1(double value)
+        private void dhightNumer_ValueChanged(double value)
         {
             if (this.imageProprecessingTool.deeptogray.hightdate != value)
             {
