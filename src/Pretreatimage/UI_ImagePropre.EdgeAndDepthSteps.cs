@@ -67,7 +67,7 @@ namespace ZenviNo
                 ((DataGridViewCheckBoxCell)this.dataGridView1.Rows[rownum].Cells[0]).Value = true;
                 this.dataGridView1.Rows[rownum].Cells[1].Value = "Sobel";
                 this.dataGridView1.Rows[rownum].Cells[2].Value = "Sobel";
-                this.vision();
+                this.HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -131,7 +131,7 @@ namespace ZenviNo
                 ((DataGridViewCheckBoxCell)this.dataGridView1.Rows[rownum].Cells[0]).Value = true;
                 this.dataGridView1.Rows[rownum].Cells[1].Value = "Laplace";
                 this.dataGridView1.Rows[rownum].Cells[2].Value = "Laplace";
-                this.vision();
+                this.HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -198,7 +198,7 @@ namespace ZenviNo
                 ((DataGridViewCheckBoxCell)this.dataGridView1.Rows[rownum].Cells[0]).Value = true;
                 this.dataGridView1.Rows[rownum].Cells[1].Value = "修改图像尺寸";
                 this.dataGridView1.Rows[rownum].Cells[2].Value = "修改图像尺寸";
-                this.vision();
+                this.HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -240,7 +240,7 @@ namespace ZenviNo
                 ((DataGridViewCheckBoxCell)this.dataGridView1.Rows[rownum].Cells[0]).Value = true;
                 this.dataGridView1.Rows[rownum].Cells[1].Value = "深度转灰度";
                 this.dataGridView1.Rows[rownum].Cells[2].Value = "深度转灰度";
-                this.vision();
+                this.HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -281,7 +281,7 @@ namespace ZenviNo
                 ((DataGridViewCheckBoxCell)this.dataGridView1.Rows[rownum].Cells[0]).Value = true;
                 this.dataGridView1.Rows[rownum].Cells[1].Value = "深度转彩色";
                 this.dataGridView1.Rows[rownum].Cells[2].Value = "深度转彩色";
-                this.vision();
+                this.HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -322,7 +322,7 @@ namespace ZenviNo
                 ((DataGridViewCheckBoxCell)this.dataGridView1.Rows[rownum].Cells[0]).Value = true;
                 this.dataGridView1.Rows[rownum].Cells[1].Value = "深度图标定";
                 this.dataGridView1.Rows[rownum].Cells[2].Value = "深度图标定";
-                this.vision();
+                this.HideParamPanels();
             }
             catch (Exception ex)
             {

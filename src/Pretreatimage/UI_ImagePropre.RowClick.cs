@@ -422,7 +422,7 @@ namespace ZenviNo
                       
                     case "反色":
                         {
-                            vision();
+                            HideParamPanels();
                             imageProprecessingTool.inver = ((internerimage)imageProprecessingTool.FindItemByName(itemName).item);
                             break;
                         }

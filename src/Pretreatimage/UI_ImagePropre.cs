@@ -69,7 +69,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "填充";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "填充1";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -119,7 +119,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "二值化";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "二值化1";
-                vision();
+                HideParamPanels();
                 
             }
             catch (Exception ex)
@@ -140,7 +140,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "彩色转灰";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "通用转换比例";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -208,7 +208,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "均值滤波";
                 this.dataGridView1.Rows[ipos].Cells[2].Value ="均值滤波";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -251,7 +251,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "中值滤波";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "中值滤波";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -274,7 +274,7 @@ namespace ZenviNo
             imageProprecessingTool.ExeModule();
         }
 
-        private void vision()
+        private void HideParamPanels()
         {
             this.panel12.Visible = false;
             this.qmeanImage1.Visible = false;
@@ -310,7 +310,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "高斯滤波";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "高斯滤波";
-                 vision();
+                 HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -372,7 +372,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度膨胀";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "灰度膨胀";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -406,7 +406,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度腐蚀";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "灰度腐蚀";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -450,7 +450,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度开运算";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "灰度开运算";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -484,7 +484,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度闭运算";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "灰度闭运算";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -524,7 +524,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "锐化";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "锐化";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -544,7 +544,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "亮度调整";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "亮度调整";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -594,7 +594,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "均值二值化";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "均值二值化";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -654,7 +654,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "对比度";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "对比度";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -675,7 +675,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "反色";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "反色";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -696,7 +696,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "镜像";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "镜像";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
@@ -736,7 +736,7 @@ namespace ZenviNo
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "旋转";
                 this.dataGridView1.Rows[ipos].Cells[2].Value = "旋转";
-                vision();
+                HideParamPanels();
             }
             catch (Exception ex)
             {
