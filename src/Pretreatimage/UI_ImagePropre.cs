@@ -63,8 +63,8 @@ namespace ZenviNo
         {
             try
             {
-                ItemType PI = new ItemType("填充", "填充", new Binary());
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("填充", "填充", new Binary());
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "填充";
@@ -113,8 +113,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "二值化");
                 this.imageProprecessingTool.binary = new Binary();
-                ItemType PI = new ItemType("二值化", "二值化1", imageProprecessingTool.binary);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("二值化", "二值化1", imageProprecessingTool.binary);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "二值化";
@@ -134,8 +134,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "彩色转灰度");
                 this.imageProprecessingTool.colorTran = new ColorTran();
-                ItemType PI = new ItemType("彩色转灰", "通用转换比例", imageProprecessingTool.colorTran);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("彩色转灰", "通用转换比例", imageProprecessingTool.colorTran);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "彩色转灰";
@@ -202,8 +202,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "均值滤波");
                 imageProprecessingTool.meanImage = new MeanImage();
-                ItemType PI = new ItemType("均值滤波", "均值滤波", imageProprecessingTool.meanImage);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("均值滤波", "均值滤波", imageProprecessingTool.meanImage);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "均值滤波";
@@ -245,8 +245,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "中值滤波");
                 imageProprecessingTool.medianrect = new Medianrect();
-                ItemType PI = new ItemType("中值滤波", "中值滤波", imageProprecessingTool.medianrect);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("中值滤波", "中值滤波", imageProprecessingTool.medianrect);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "中值滤波";
@@ -304,8 +304,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "高斯滤波");
                 imageProprecessingTool.gaussImage = new GaussImage();
-                ItemType PI = new ItemType("高斯滤波", "高斯滤波", imageProprecessingTool.gaussImage);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("高斯滤波", "高斯滤波", imageProprecessingTool.gaussImage);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "高斯滤波";
@@ -366,8 +366,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "灰度膨胀");
                 imageProprecessingTool.graydimage = new Graydilation();
-                ItemType PI = new ItemType("灰度膨胀", "灰度膨胀", imageProprecessingTool.graydimage);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("灰度膨胀", "灰度膨胀", imageProprecessingTool.graydimage);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度膨胀";
@@ -400,8 +400,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "灰度腐蚀");
                 imageProprecessingTool.grayErosion = new GrayErosion();
-                ItemType PI = new ItemType("灰度腐蚀", "灰度腐蚀", imageProprecessingTool.grayErosion);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("灰度腐蚀", "灰度腐蚀", imageProprecessingTool.grayErosion);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度腐蚀";
@@ -444,8 +444,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "灰度开运算");
                 imageProprecessingTool.OpenImgray = new GrayOpenIm();
-                ItemType PI = new ItemType("灰度开运算", "灰度开运算", imageProprecessingTool.OpenImgray);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("灰度开运算", "灰度开运算", imageProprecessingTool.OpenImgray);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度开运算";
@@ -478,8 +478,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "灰度闭运算");
                 imageProprecessingTool.grayCloseIm = new GrayCloseIm();
-                ItemType PI = new ItemType("灰度闭运算", "灰度闭运算", imageProprecessingTool.grayCloseIm);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("灰度闭运算", "灰度闭运算", imageProprecessingTool.grayCloseIm);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "灰度闭运算";
@@ -518,8 +518,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "锐化");
                 imageProprecessingTool.emphasize = new Emphasize();
-                ItemType PI = new ItemType("锐化", "锐化", imageProprecessingTool.emphasize);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("锐化", "锐化", imageProprecessingTool.emphasize);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "锐化";
@@ -538,8 +538,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "亮度调整");
                 imageProprecessingTool.scaleImage = new ScaleImage();
-                ItemType PI = new ItemType("亮度调整", "亮度调整", imageProprecessingTool.scaleImage);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("亮度调整", "亮度调整", imageProprecessingTool.scaleImage);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "亮度调整";
@@ -588,8 +588,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "均值二值化");
                 imageProprecessingTool.varthreshold = new Varthreshold();
-                ItemType PI = new ItemType("均值二值化", "均值二值化", imageProprecessingTool.varthreshold);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("均值二值化", "均值二值化", imageProprecessingTool.varthreshold);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "均值二值化";
@@ -648,8 +648,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "对比度");
                 imageProprecessingTool.illnuma = new Illnuma();
-                ItemType PI = new ItemType("对比度", "对比度", imageProprecessingTool.illnuma);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("对比度", "对比度", imageProprecessingTool.illnuma);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "对比度";
@@ -669,8 +669,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "反色");
                 imageProprecessingTool.inver= new internerimage();
-                ItemType PI = new ItemType("反色", "反色", imageProprecessingTool.inver);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("反色", "反色", imageProprecessingTool.inver);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "反色";
@@ -690,8 +690,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "图像镜像");
                 imageProprecessingTool.mirrorimage = new Mirrorimage();
-                ItemType PI = new ItemType("镜像", "镜像", imageProprecessingTool.mirrorimage);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("镜像", "镜像", imageProprecessingTool.mirrorimage);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "镜像";
@@ -730,8 +730,8 @@ namespace ZenviNo
             {
                 Log.SaveLog("图像预处理", "图像旋转");
                 imageProprecessingTool.rotate = new Rotate();
-                ItemType PI = new ItemType("旋转", "旋转", imageProprecessingTool.rotate);
-                imageProprecessingTool.L_item.Add(PI);
+                ItemType item = new ItemType("旋转", "旋转", imageProprecessingTool.rotate);
+                imageProprecessingTool.L_item.Add(item);
                 int ipos = this.dataGridView1.Rows.Add();
                 this.dataGridView1.Rows[ipos].Cells[0].Value = true;
                 this.dataGridView1.Rows[ipos].Cells[1].Value = "旋转";
