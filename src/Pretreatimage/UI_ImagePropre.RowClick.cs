@@ -1,9 +1,6 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using ZalbetoControl;
-using HalconDotNet;
-using ZenviNo;
 
 namespace ZenviNo
 {
@@ -432,19 +429,19 @@ namespace ZenviNo
                             imageProprecessingTool.mirrorimage = ((Mirrorimage)imageProprecessingTool.FindItemByName(itemName).item);
                             switch (imageProprecessingTool.mirrorimage.mirrortype)
                             {
-                                case global::mirrortype.Horimirror:
+                                case mirrortype.Horimirror:
                                     {
                                         cComboBox1.TextStr = "水平镜像";
                                         break;
                                     }
                                     
-                                case global::mirrortype.vermirror:
+                                case mirrortype.vermirror:
                                     {
                                         cComboBox1.TextStr = "垂直镜像";
                                         break;
                                     }
                                   
-                                case global::mirrortype.hvmirror:
+                                case mirrortype.hvmirror:
                                     {
                                         cComboBox1.TextStr = "对角镜像";
                                         break;

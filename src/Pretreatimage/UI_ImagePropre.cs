@@ -47,7 +47,7 @@ namespace ZenviNo
 
         private void UI_ImagePropre_Load(object sender, EventArgs e)
         {
-            this.imageProprecessingTool = (ZenviNo.ImagePropre)base.ModuleObjBase;
+            this.imageProprecessingTool = (ImagePropre)base.ModuleObjBase;
             this.linkControls1.Text = this.imageProprecessingTool.Linkstring;
             this.imageProprecessingTool.GetImage();
             this.imageProprecessingTool.LoadFrom();
@@ -710,15 +710,15 @@ namespace ZenviNo
            switch(this.cComboBox1.SelectedIndex)
             {
                 case 0:
-                    imageProprecessingTool.mirrorimage.mirrortype = global::mirrortype.Horimirror;
+                    imageProprecessingTool.mirrorimage.mirrortype = mirrortype.Horimirror;
                     Log.SaveLog("图像预处理", "图像行镜像");
                     break;
                 case 1:
-                    imageProprecessingTool.mirrorimage.mirrortype = global::mirrortype.vermirror;
+                    imageProprecessingTool.mirrorimage.mirrortype = mirrortype.vermirror;
                     Log.SaveLog("图像预处理", "图像列镜像");
                     break;
                 case 2:
-                    imageProprecessingTool.mirrorimage.mirrortype = global::mirrortype.hvmirror;
+                    imageProprecessingTool.mirrorimage.mirrortype = mirrortype.hvmirror;
                     break;
             }
             imageProprecessingTool.ExeModule();

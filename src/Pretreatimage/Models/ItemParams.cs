@@ -1,7 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
-using System.Drawing;
-using System.Drawing.Design;
 
 namespace ZenviNo
 {
